@@ -1,0 +1,105 @@
+using System;
+using System.Web;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using SyleTo;
+using SyleTo.DataGrid.Installation.Common;
+using SyleTo.WebControls;
+
+namespace SyleTo.DataGrid.Installation.Ref
+{
+	public class UC_Deployment : System.Web.UI.UserControl
+	{
+		protected System.Web.UI.WebControls.PlaceHolder PH_Print_Version_Link;
+		protected System.Web.UI.WebControls.PlaceHolder PH_AdSense;
+		
+		private string _HTMLPath						= "";
+		public 	string		 HTMLPath					
+		{ 
+			get { return _HTMLPath; } 
+			set { _HTMLPath = value; } 
+		}
+		
+		private string _ApplicationPath				= "";
+		public 	string		 ApplicationPath					
+		{ 
+			get { return _ApplicationPath; } 
+			set { _ApplicationPath = value; } 
+		}
+
+		private string _PrintVersionLinkParameter		= "";
+		public 	string		 PrintVersionLinkParameter					
+		{ 
+			get { return _PrintVersionLinkParameter; } 
+			set { _PrintVersionLinkParameter = value; } 
+		}
+		
+		//******************************************************************
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			try
+			{
+				if(Main.ApplicationPath == "")
+				{
+					Main.Init();
+				}
+				this.ApplicationPath					= Main.ApplicationPath;
+				this.HTMLPath							= Main.HTMLPath;
+				//Common\UC_PrintVersionLink
+				if(PrintVersionLinkParameter != "")
+				{
+					UC_PrintVersionLink PL				= (UC_PrintVersionLink)this.LoadControl(this.ApplicationPath + "/Common/UC_PrintVersionLink.ascx");
+					PL.ID								= "PL";
+					PL.PrintVersionLinkParameter		= Server.UrlEncode(this.ApplicationPath + "/" + PrintVersionLinkParameter);
+					PH_Print_Version_Link.Controls.Add(PL);
+				}
+				//Common\UC_AdSense
+				if(Main.IsProductionServer)
+				{
+					UC_AdSense AS						= (UC_AdSense)this.LoadControl(this.ApplicationPath + "/Common/UC_AdSense.ascx");
+					AS.ID								= "AS";
+					PH_AdSense.Controls.Add(AS);
+				}
+			}
+			catch(Exception ex)
+			{
+				if(Main.IsProductionServer)
+				{
+					try
+					{
+						SyleTo.DataGrid.Installation.Common.Error.RaiseError(new Exception(), SyleTo.DataGrid.Installation.Common.Error.GetParentMethod(), "Error detected! Description: " + ex.Message, this);
+					}
+					catch(Exception exErr)
+					{
+						string strErrMsg = exErr.Message.Replace("\r\n", ",");
+						strErrMsg = strErrMsg.Replace("'", "##99");
+						strErrMsg = strErrMsg.Replace("\\", "$$78");
+						if(!Page.IsStartupScriptRegistered("Err_Script"))
+						{
+							string	strScr="<script type=\"text/javascript\">\r\n<!--\r\ntry{\r\nSendError('" + strErrMsg + "');\r\n}catch(e){}\r\n-->\r\n</script>";   
+							Page.RegisterStartupScript("Err_Script", strScr);
+						}
+					}
+				}
+			}
+		}
+
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		Required method for Designer support - do not modify
+		///		the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+[assembly: System.Reflection.AssemblyTitle("SyleTo DataGrid (2.00, Build 174)")]
+[assembly: System.Reflection.AssemblyDescription("Component for presenting and editing tabular data in a flexible yet highly customizable Web control. \r\nCopyright 2003-2004 SyleTo Corporation. All rights reserved. http://www.vendor.example\r\nLicense Type: VB.NET")]
+[assembly: System.Reflection.AssemblyConfiguration("")]
+[assembly: System.Reflection.AssemblyCompany("SyleTo")]
+[assembly: System.Reflection.AssemblyProduct("SyleTo DataGrid")]
+[assembly: System.Reflection.AssemblyCopyright("Copyright 2003-2004 SyleTo Corporation. All rights reserved. http://www.vendor.example")]
+[assembly: System.Reflection.AssemblyVersion("1.0.174.0")]
+[assembly: System.Reflection.AssemblyFileVersion("1.0.174.0")]
+
+[assembly: System.Reflection.AssemblyDelaySign(false)]
+[assembly: System.Reflection.AssemblyKeyFile("")]
