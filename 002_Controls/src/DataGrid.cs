@@ -2689,7 +2689,7 @@ function ncvsgfjy(){
 
 			try
 			{
-				lcl_Dir = Path.GetDirectoryName( Assembly.GetExecutingAssembly().CodeBase ).Substring(6);
+				lcl_Dir = Path.GetDirectoryName( new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath );
 				if(Directory.Exists(lcl_Dir))
 				{
 					this._BinPath = lcl_Dir;

@@ -11,7 +11,6 @@ using System.Net;
 using System.Xml;
 using System.Data.Odbc;
 
-using SyleTo.WebControls.Common.CodeHighlighting;
 
 
 namespace SyleTo.DataGrid.Installation

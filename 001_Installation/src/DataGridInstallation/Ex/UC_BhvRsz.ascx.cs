@@ -6,15 +6,8 @@ using System.Web.UI.HtmlControls;
 using System.Data.Odbc;
 
 using SyleTo.WebControls;
-using SyleTo.WebControls.Design;
-using SyleTo.WebControls.Design.RawData;
 
-using SyleTo.WebControls.Rendering;
-using SyleTo.WebControls.Rendering.JavaScript;
-using SyleTo.WebControls.Rendering.Transformation;
-using SyleTo.WebControls.Utils;
 
-using SyleTo.WebControls.Common.Css;
 
 using SyleTo.DataGrid.Installation.Common;
 
@@ -78,7 +71,7 @@ namespace SyleTo.DataGrid.Installation.Ex
                     ApplicationPath + "/Templates/BottomBarNoInsert.xml";
 
                 dg1.PageSize = 10;
-                dg1.AutoResize = RensaNex.AutoResizeValues.Both;
+                dg1.AutoResize = RensaNex.AutoResizeValues.WidthAndHeight;
 
                 string SQLstring = @"SELECT CustomerID, CompanyName, ContactName, 
 				Address, PostalCode FROM Customers ORDER BY CustomerID";

@@ -42,7 +42,7 @@ namespace SyleTo.DataGrid.Installation.Ref
 				{
 					try
 					{
-						SyleTo.DataGrid.Installation.Common.Error.RaiseError(new System.Exception(), SyleTo.DataGrid.Installation.Common.Error.GetParentMethod(), 
+						SyleTo.DataGrid.Installation.Error.RaiseError(new System.Exception(), SyleTo.DataGrid.Installation.Error.GetParentMethod(), 
 							"Error detected! Description: " + ex.Message, this);
 					}
 					catch(Exception rEx)

@@ -67,7 +67,7 @@ namespace SyleTo.DataGrid.Installation.Ref
 				{
 					try
 					{
-						SyleTo.DataGrid.Installation.Common.Error.RaiseError(new Exception(), SyleTo.DataGrid.Installation.Common.Error.GetParentMethod(), "Error detected! Description: " + ex.Message, this);
+						SyleTo.DataGrid.Installation.Error.RaiseError(new Exception(), SyleTo.DataGrid.Installation.Error.GetParentMethod(), "Error detected! Description: " + ex.Message, this);
 					}
 					catch(Exception exErr)
 					{
