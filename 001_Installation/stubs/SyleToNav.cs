@@ -23,16 +23,21 @@ namespace SyleTo.WebControls
 			FileSystem = 1
 		}
 
+		protected override void OnPreRender(EventArgs e)
+		{
+			base.OnPreRender(e);
+			if(ClientScriptSource == ClientScriptSourceValues.Inline && !Page.IsClientScriptBlockRegistered("SyleToNavJS"))
+			{
+				Page.RegisterClientScriptBlock("SyleToNavJS", "<script type=\"text/javascript\">\r\n" + File.ReadAllText(Context.Server.MapPath(Context.Request.ApplicationPath.TrimEnd('/') + "/Scripts/Nav.js")) + "\r\n</script>\r\n");
+			}
+		}
+
 		protected override void Render(HtmlTextWriter output)
 		{
 			string appPath = HttpContext.Current.Request.ApplicationPath.TrimEnd('/');
 			StringBuilder html = new StringBuilder();
 			html.Append("<link rel=\"stylesheet\" type=\"text/css\" href=\"" + SkinFolderURL + "CSSStyle.CSS\" />\r\n");
 			html.Append("<script type=\"text/javascript\">var NavAppPath='" + appPath + "';</script>\r\n");
-			if(ClientScriptSource == ClientScriptSourceValues.Inline && !Page.IsClientScriptBlockRegistered("SyleToNavJS"))
-			{
-				Page.RegisterClientScriptBlock("SyleToNavJS", "<script type=\"text/javascript\">\r\n" + File.ReadAllText(HttpContext.Current.Server.MapPath(appPath + "/Scripts/Nav.js")) + "\r\n</script>\r\n");
-			}
 			XmlDocument structure = new XmlDocument();
 			structure.Load(HttpContext.Current.Request.MapPath(StructureFileURL));
 			html.Append("<div class=\"SyleToNav\" id=\"" + ClientID + "\">");
