@@ -169,6 +169,7 @@ SyleToDataGrid.prototype.sd = function(s, n, data)
 	}
 	h += '</table>';
 	this.$(id + '_RwDv').innerHTML = h;
+	this.$(id + '_RwCnDv').scrollTop = 0;
 
 	s.pn = n;
 	this.$('pn_' + id + '_vs').value = n;
