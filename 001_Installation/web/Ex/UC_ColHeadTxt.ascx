@@ -1,0 +1,7 @@
+<%@ Control Language="c#" AutoEventWireup="false" Inherits="SyleTo.DataGrid.Installation.Ex.UC_ColHeadTxt" %>
+<%@ Register TagPrefix="SyleTo" Namespace="SyleTo.WebControls" Assembly="SyleTo.WebControls.DataGrid" %>
+<asp:PlaceHolder id="PH_Print_Version_Link" runat="server" />
+<h2>Column: Header Texts</h2>
+<p>The columns have readable header texts (<code>HeaderText</code>).</p>
+<SyleTo:RensaNex id="dg1" runat="server" Width="560" Height="300" />
+<asp:PlaceHolder id="PH_ExampleCodes" runat="server" />

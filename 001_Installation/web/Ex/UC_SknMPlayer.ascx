@@ -1,0 +1,7 @@
+<%@ Control Language="c#" AutoEventWireup="false" Inherits="SyleTo.DataGrid.Installation.Ex.UC_SknMPlayer" %>
+<%@ Register TagPrefix="SyleTo" Namespace="SyleTo.WebControls" Assembly="SyleTo.WebControls.DataGrid" %>
+<asp:PlaceHolder id="PH_Print_Version_Link" runat="server" />
+<h2>Skin: Media Player</h2>
+<p>The grid with the Media Player skin.</p>
+<SyleTo:RensaNex id="dg1" runat="server" Width="560" Height="300" />
+<asp:PlaceHolder id="PH_ExampleCodes" runat="server" />
