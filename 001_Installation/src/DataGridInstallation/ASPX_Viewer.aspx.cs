@@ -79,7 +79,7 @@ namespace SyleTo.DataGrid.Installation
                             s.Replace("*.*", "")));
                         foreach (string f in Files)
                         {
-                            FileName = f.Substring(f.LastIndexOf(@"\") + 1);
+                            FileName = System.IO.Path.GetFileName(f);
                             FileExtension = FileName.Substring(
                                 FileName.LastIndexOf(".") + 1).ToLower();
 

@@ -28,7 +28,8 @@ namespace SyleTo.DataGrid.Installation.Info
 			byte[] data = encoding.GetBytes(postData);
 			Response.Write("Error page request!");		
 
-			System.Net.HttpWebRequest req = (System.Net.HttpWebRequest) System.Net.WebRequest.Create("http://www.vendor.example/NotifyAdmin.aspx");
+			string url = System.Configuration.ConfigurationSettings.AppSettings["NotifyAdminURL"];
+			System.Net.HttpWebRequest req = (System.Net.HttpWebRequest) System.Net.WebRequest.Create(url != null ? url : "http://www.vendor.example/NotifyAdmin.aspx");
 			req.Method = "POST";
 			req.ContentType = "application/x-www-form-urlencoded";
 			req.ContentLength = data.Length;
