@@ -1,0 +1,6 @@
+<%@ Page Language="C#" %>
+<%@ Register TagPrefix="SyleTo" Namespace="SyleTo.WebControls" Assembly="SyleTo.WebControls.DataGrid" %>
+<script runat="server">
+void Page_Load(object sender, EventArgs e) { dg1.BottomBar.Template = "~/Templates/NoSuchBar.xml"; }
+</script>
+<html><body><form runat="server"><SyleTo:RensaNex id="dg1" runat="server" /></form></body></html>

@@ -1,0 +1,107 @@
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Web;
+using Xunit;
+
+namespace SyleTo.Tests
+{
+	/// <summary>The installation site's jobs (JOBS.md 15-19).</summary>
+	public class SiteJobTests
+	{
+		private static MatchCollection NavPages(string html)
+		{
+			return Regex.Matches(html, "href=\"/RensaNex/(\\w+/\\w+\\.aspx)\" onclick=\"Page\\('\\w+'\\);return false;\"");
+		}
+
+		[Fact]
+		public void Home_shows_the_frame_with_top_links_both_menus_and_the_overview_and_every_menu_page_opens()
+		{
+			SiteSession session = new SiteSession();
+			string home = session.Get("Default.aspx").Body;
+			Assert.Contains("href=\"/RensaNex/Info/Contents.aspx\">Contents</a>", home);
+			Assert.Contains("href=\"/RensaNex/Support/Contacts.aspx\">Contacts</a>", home);
+			Assert.Contains("id=\"m_nv1\"", home);
+			Assert.Contains("id=\"m_nv2\"", home);
+			Assert.Contains("<h2>Overview</h2>", home);
+			MatchCollection pages = NavPages(home);
+			Assert.Equal(45, pages.Count);
+			foreach (Match page in pages)
+			{
+				Answer answer = session.Get(page.Groups[1].Value);
+				Assert.True(answer.Status == 200 && answer.Body.Contains("<h2>") && answer.Body.Contains("id=\"m_nv2\""), page.Groups[1].Value);
+				Assert.DoesNotContain("[ER:", answer.Body);
+			}
+		}
+
+		[Fact]
+		public void Contents_links_every_page_of_the_menus()
+		{
+			SiteSession session = new SiteSession();
+			string contents = session.Get("Info/Contents.aspx").Body;
+			foreach (Match page in NavPages(session.Get("Default.aspx").Body))
+			{
+				Assert.Contains("<a href=\"/RensaNex/" + page.Groups[1].Value + "\"", contents);
+			}
+		}
+
+		[Fact]
+		public void Viewer_highlights_a_file_lists_a_skins_images_and_says_when_a_file_is_missing()
+		{
+			SiteSession session = new SiteSession();
+			string css = session.Get("Common/Viewer.aspx?PF=/RensaNex/Skins/XP/CSSStyle.CSS").Body;
+			Assert.Contains("<pre class=\"code\"><span style=\"color:green\">/* SyleTo DataGrid skin: XP */</span>", css);
+			Assert.Contains("<span style=\"color:red\">border</span>:1px solid #0054e3;", css);
+			string images = session.Get("Common/Viewer.aspx?PF=/RensaNex/Skins/XP/*.*").Body;
+			Assert.Contains("<img src=\"/RensaNex/Skins/XP/SortAsc.gif\" border=0 width=13 height=11>", images);
+			Assert.Contains("<span class=imglbl>RowNewOver.gif</span>", images);
+			Assert.Contains("Data Not Found!", session.Get("Common/Viewer.aspx?PF=/RensaNex/Ex/Codes/ColSort.cs").Body);
+		}
+
+		[Fact]
+		public void Print_link_opens_the_content_alone()
+		{
+			SiteSession session = new SiteSession();
+			string page = session.OpenBehindNotice("Ex/ColSort.aspx", "_GrDv\" style=").Body;
+			string link = HttpUtility.HtmlDecode(Regex.Match(page, "href=\"([^\"]*Print\\.aspx\\?UC=[^\"]*)\"[^>]*>Print version").Groups[1].Value);
+			Assert.Equal("/RensaNex/Ex/Print.aspx?UC=%2fRensaNex%2fEx%2fUC_ColSort.ascx", link);
+			string print = session.OpenBehindNotice("http://127.0.0.1:8080" + link, "_GrDv\" style=").Body;
+			Assert.Contains("<h2>Column: Sorting</h2>", print);
+			Assert.DoesNotContain("SyleToNav", print);
+			Assert.DoesNotContain("Print version", print);
+			Assert.Contains("this.qstr='UC=/RensaNex/Ex/UC_ColSort.ascx';", print);
+		}
+
+		[Fact]
+		public void Production_error_report_reaches_the_notification_server()
+		{
+			SiteSession session = new SiteSession();
+			string viewer = session.Get(SiteSession.ProductionSite + "Common/Viewer.aspx?PF=/RensaNex/Ex/DataBases/Nwind.sql").Body;
+			string report = Regex.Match(viewer, "SendError\\('([^']*)'\\)").Groups[1].Value;
+			Assert.StartsWith("Error detected! Description: Can##99t convert sql", report);
+			Assert.Contains("function SendError(msg)", session.Get(SiteSession.ProductionSite + "Info/Features.aspx").Body);
+
+			string message = "Error detected! Test " + System.Guid.NewGuid();
+			Assert.Contains("Error page request!", session.Get(SiteSession.ProductionSite + "Error/NotifyAdmin.aspx?Msg=" + HttpUtility.UrlEncode(message)).Body);
+			string received = "";
+			for (int i = 0; i < 20 && !received.Contains(message); i++)
+			{
+				Thread.Sleep(250);
+				received = session.Get("http://127.0.0.1:8080/NotifyStub/Receiver.ashx").Body;
+			}
+			Assert.Contains(message, received);
+		}
+
+		[Fact]
+		public void Production_pages_show_the_ad_box_and_link_the_nav_script()
+		{
+			SiteSession session = new SiteSession();
+			string production = session.Get(SiteSession.ProductionSite + "Ref/SysReq.aspx").Body;
+			Assert.Contains("class=\"AdSense\"", production);
+			Assert.Contains("<script type=\"text/javascript\" src=\"/RensaNex/Scripts/Nav.js\"></script>", production);
+			Assert.DoesNotContain("function Page(id)", production);
+			string development = session.Get("Ref/SysReq.aspx").Body;
+			Assert.DoesNotContain("class=\"AdSense\"", development);
+			Assert.Contains("function Page(id)", development);
+		}
+	}
+}
