@@ -124,11 +124,6 @@ namespace SyleTo.Tests
 			return Regex.Match(Html, @"this\.Pg\[" + page + @"\]='([^']*)'").Groups[1].Value;
 		}
 
-		public string Field(string name)
-		{
-			return Regex.Match(Html, "name=\"" + Regex.Escape(name) + "\"[^>]*value=\"([^\"]*)\"").Groups[1].Value;
-		}
-
 		public Answer Call(string command, params string[] nameValues)
 		{
 			List<string> fields = new List<string> { "G88F2414E152CE04F", command, "CID", Id };
