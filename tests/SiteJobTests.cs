@@ -17,7 +17,8 @@ namespace SyleTo.Tests
 		public void Home_shows_the_frame_with_top_links_both_menus_and_the_overview_and_every_menu_page_opens()
 		{
 			SiteSession session = new SiteSession();
-			string home = session.Get("Default.aspx").Body;
+			string home = session.Get("").Body;
+			Assert.Contains("<!--\r\nSyleTo DataGrid, Installation package 1.0.174\r\n", home);
 			Assert.Contains("href=\"/RensaNex/Info/Contents.aspx\">Contents</a>", home);
 			Assert.Contains("href=\"/RensaNex/Support/Contacts.aspx\">Contacts</a>", home);
 			Assert.Contains("id=\"m_nv1\"", home);
@@ -75,13 +76,17 @@ namespace SyleTo.Tests
 		public void Production_error_report_reaches_the_notification_server()
 		{
 			SiteSession session = new SiteSession();
-			string viewer = session.Get(SiteSession.ProductionSite + "Common/Viewer.aspx?PF=/RensaNex/Ex/DataBases/Nwind.sql").Body;
+			string folder = System.Guid.NewGuid().ToString("N");
+			string viewer = session.Get(SiteSession.ProductionSite + "Common/Viewer.aspx?PF=/RensaNex/Skins/" + folder + "/*.*").Body;
 			string report = Regex.Match(viewer, "SendError\\('([^']*)'\\)").Groups[1].Value;
-			Assert.StartsWith("Error detected! Description: Can##99t convert sql", report);
+			Assert.StartsWith("Error detected! Description: Could not find a part of the path ##99", report);
+			Assert.Contains(folder, report);
 			Assert.Contains("function SendError(msg)", session.Get(SiteSession.ProductionSite + "Info/Features.aspx").Body);
 
-			string message = "Error detected! Test " + System.Guid.NewGuid();
-			Assert.Contains("Error page request!", session.Get(SiteSession.ProductionSite + "Error/NotifyAdmin.aspx?Msg=" + HttpUtility.UrlEncode(message)).Body);
+			// what the page's SendError does in a browser: undo the escapes and request its NotifyAdmin URL
+			string notify = Regex.Match(viewer, "function SendError\\(msg\\)\\{.*new Image\\(\\)\\.src='([^']*)'").Groups[1].Value;
+			string message = report.Replace("##99", "'").Replace("$$78", "\\");
+			Assert.Contains("Error page request!", session.Get("http://127.0.0.1:8081" + notify + HttpUtility.UrlEncode(message)).Body);
 			string received = "";
 			for (int i = 0; i < 20 && !received.Contains(message); i++)
 			{
