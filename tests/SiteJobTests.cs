@@ -55,7 +55,12 @@ namespace SyleTo.Tests
 			string images = session.Get("Common/Viewer.aspx?PF=/RensaNex/Skins/XP/*.*").Body;
 			Assert.Contains("<img src=\"/RensaNex/Skins/XP/SortAsc.gif\" border=0 width=13 height=11>", images);
 			Assert.Contains("<span class=imglbl>RowNewOver.gif</span>", images);
-			Assert.Contains("Data Not Found!", session.Get("Common/Viewer.aspx?PF=/RensaNex/Ex/Codes/ColSort.cs").Body);
+			string example = session.Get("Ex/ColSort.aspx").Body;
+			Assert.Contains("href=\"/RensaNex/Common/Viewer.aspx?PF=/RensaNex/Ex/Codes/ColSort.cs\" onclick=\"OpenCode('/RensaNex/Ex/Codes/ColSort.cs');", example);
+			Assert.Contains("<span style=\"color:blue\">class</span> UC_ColSort : System.Web.UI.UserControl", session.Get("Common/Viewer.aspx?PF=/RensaNex/Ex/Codes/ColSort.cs").Body);
+			Assert.Contains("<span style=\"color:blue\">&lt;%@</span> Control", session.Get("Common/Viewer.aspx?PF=/RensaNex/Ex/Codes/ColSort.aspx").Body);
+			Assert.Contains("color:silver;\">WebForm1.aspx.vb", example);
+			Assert.Contains("Data Not Found!", session.Get("Common/Viewer.aspx?PF=/RensaNex/Ex/Codes/ColSort.vb").Body);
 		}
 
 		[Fact]
