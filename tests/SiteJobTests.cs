@@ -91,14 +91,21 @@ namespace SyleTo.Tests
 			// what the page's SendError does in a browser: undo the escapes and request its NotifyAdmin URL
 			string notify = Regex.Match(viewer, "function SendError\\(msg\\)\\{.*new Image\\(\\)\\.src='([^']*)'").Groups[1].Value;
 			string message = report.Replace("##99", "'").Replace("$$78", "\\");
-			Assert.Contains("Error page request!", session.Get("http://127.0.0.1:8081" + notify + HttpUtility.UrlEncode(message)).Body);
+			// three reports in a row: each relay must free its connection to the server
+			for (int n = 1; n <= 3; n++)
+			{
+				Assert.Contains("Error page request!", session.Get("http://127.0.0.1:8081" + notify + HttpUtility.UrlEncode(message + " #" + n)).Body);
+			}
 			string received = "";
-			for (int i = 0; i < 20 && !received.Contains(message); i++)
+			for (int i = 0; i < 20 && !received.Contains(message + " #3"); i++)
 			{
 				Thread.Sleep(250);
 				received = session.Get("http://127.0.0.1:8080/NotifyStub/Receiver.ashx").Body;
 			}
-			Assert.Contains(message, received);
+			for (int n = 1; n <= 3; n++)
+			{
+				Assert.Contains(message + " #" + n, received);
+			}
 		}
 
 		[Fact]

@@ -37,6 +37,7 @@ namespace SyleTo.DataGrid.Installation.Info
 			System.IO.Stream stream = req.GetRequestStream();
 			stream.Write(data, 0, data.Length);
 			stream.Close();
+			req.GetResponse().Close();
 		}
 
 		#region Web Form Designer generated code
