@@ -1,5 +1,4 @@
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Web;
 using Xunit;
 
@@ -96,12 +95,7 @@ namespace SyleTo.Tests
 			{
 				Assert.Contains("Error page request!", session.Get("http://127.0.0.1:8081" + notify + HttpUtility.UrlEncode(message + " #" + n)).Body);
 			}
-			string received = "";
-			for (int i = 0; i < 20 && !received.Contains(message + " #3"); i++)
-			{
-				Thread.Sleep(250);
-				received = session.Get("http://127.0.0.1:8080/NotifyStub/Receiver.ashx").Body;
-			}
+			string received = session.Get("http://127.0.0.1:8080/NotifyStub/Receiver.ashx").Body;
 			for (int n = 1; n <= 3; n++)
 			{
 				Assert.Contains(message + " #" + n, received);
