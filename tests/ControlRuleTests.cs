@@ -31,6 +31,7 @@ namespace SyleTo.Tests
 			GridPage grid = new SiteSession().OpenGrid("Ex/DataBind.aspx");
 			Assert.Equal("m$UC$dg1", grid.Config("uid"));
 			Assert.Equal(GridPage.HashId("gr", "m$UC$dg1"), grid.Id);
+			Assert.Equal("gr4DC26A9E", grid.Id); // the standard CRC-32 of "m$UC$dg1"
 			Assert.Contains("<td id=\"" + grid.Id + "_" + GridPage.HashId("cl", "PostalCode") + "\"", grid.Html);
 			Assert.Matches("^cp[0-9A-F]{8}$", grid.Config("ccp"));
 			Assert.Contains("<tr id=\"" + grid.Id + "_rw0\">", grid.PageData(1));
@@ -53,6 +54,12 @@ namespace SyleTo.Tests
 			string data = (string)typeof(RensaNex).GetMethod("GetPageData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { 1 });
 			string rowId = GridPage.HashId("z", "K;1=2'3\\4");
 			Assert.Equal("<tr id=\"grX_rw" + rowId + "\">{{K;1=2%5a3%5b4}{a%5ab%5bc%7bd%7de<br/>f&nbsp;&nbsp;g}}$$&&##" + rowId + "=K%FA01%FB02%FC03%FD04;", data);
+
+			// the next request's grid binds the same (cached) table again
+			RensaNex again = new RensaNex();
+			again.DataSource = table;
+			again.DataBind();
+			Assert.Equal(0, ((MessageCollection)typeof(RensaNex).GetField("myMessagesHeap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(again)).Count);
 		}
 
 		[Fact]

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Net;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace SyleTo.Tests
@@ -44,6 +47,8 @@ namespace SyleTo.Tests
 			Assert.Equal(new[] { "4981", "5000" }, new[] { rows[0][1], rows[19][1] });
 			Assert.Equal("250", grid.Call("GtRws", "PNUM", "900").Headers["DG_PNUM"]);
 			Assert.StartsWith(GridPage.ErrorAnswer, grid.Call("GtRws", "PNUM", "0").Body);
+			// the page's query string goes back with each call: an apostrophe in it stays inside the script's string
+			Assert.Contains("this.qstr='name=O\\u0027Brien';", grid.Session.OpenGrid("Ex/DataLargeSrc.aspx?name=O'Brien").Html);
 		}
 
 		[Fact]
@@ -143,6 +148,18 @@ namespace SyleTo.Tests
 			Answer after = grid.Call("GtRws", "PNUM", "3");
 			Assert.Equal("45", after.Headers["DG_TRs"]);
 			Assert.DoesNotContain("ZZNEW", after.Body);
+
+			// update forms opened at the same time in other sessions each show their own row
+			ServicePointManager.DefaultConnectionLimit = 16;
+			Task[] forms = new[] { "ALPDE", "ALPFA", "ALPFO", "BLUPA", "BLUPR", "BLUSU", "CORIA", "CORIM" }.Select(k => Task.Factory.StartNew(() =>
+			{
+				GridPage own = new SiteSession().OpenGrid("Ex/RowInUpDl.aspx");
+				for (int i = 0; i < 15; i++)
+				{
+					Assert.Contains("value=\"" + k + "\"", own.Call("GetFrmUpd", "RID", GridPage.HashId("z", k)).Body);
+				}
+			}, TaskCreationOptions.LongRunning)).ToArray();
+			Task.WaitAll(forms);
 		}
 
 		[Fact]

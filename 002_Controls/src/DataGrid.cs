@@ -127,7 +127,9 @@ namespace SyleTo.WebControls
 		private string	BtmTlbMsgDeleting 			= "Deleting...";
 		private	string	BtmTlbMsgNoRecords			= "No records to display.";
 
+		[ThreadStatic]
 		private static EditFormMethodValues _EditFormMethod = EditFormMethodValues.Undefined;
+		[ThreadStatic]
 		private static GridRow _EditFormRow = null;
 
 		#endregion
@@ -411,11 +413,14 @@ function nskiqbftc(){this.frm=true;};
 			lcl_RowIdColumn.Caption = COLUMN_NAME_ROW_ID;
 			lcl_RowIdColumn.ColumnName = COLUMN_NAME_ROW_ID;
 			lcl_RowIdColumn.DefaultValue = -1;
-			this._DataView.Table.Columns.Add(lcl_RowIdColumn);
+			if(!this._DataView.Table.Columns.Contains(COLUMN_NAME_ROW_ID))
+			{
+				this._DataView.Table.Columns.Add(lcl_RowIdColumn);
+			}
 			
 			for(int i = 0; i < this._DataView.Table.Rows.Count; i++)
 			{
-				this._DataView.Table.Rows[i][this._DataView.Table.Columns.Count - 1] = i;
+				this._DataView.Table.Rows[i][COLUMN_NAME_ROW_ID] = i;
 			}
 		}
 		
@@ -1000,7 +1005,7 @@ setTimeout('$UniqueID$i()',10);
 					return;
 				}
 			
-				throw new Exception("Unknown command '" + lcl_Command_s + "'.");
+				throw new Exception("Unknown command '" + System.Web.HttpUtility.HtmlEncode(lcl_Command_s) + "'.");
 			}
 			catch(Exception Ex)
 			{
@@ -1285,10 +1290,10 @@ function ncvsgfjy(){
 			lcl_Html.Append(lcl_Layout);
 			
 			this.vs_PageNumber_hf = "<input id=\"pn_" + this.DataGridIDCRC + "_vs\" name=\"pn_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + this.vs_PageNumber + "\" />";
-			this.vs_SortColumnId_hf = "<input id=\"sci_" + this.DataGridIDCRC + "_vs\" name=\"sci_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + this.vs_SortColumnId + "\" />";
-			this.vs_SelRowId_hf = "<input id=\"sri_" + this.DataGridIDCRC + "_vs\" name=\"sri_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + this.vs_SelRowId.ToString() + "\" />";
-			this.vs_UpdRowId_hf = "<input id=\"upri_" + this.DataGridIDCRC + "_vs\" name=\"upri_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + this.vs_UpdRowId.ToString() + "\" />";
-			this.vs_ColumnWidths_hf = "<input id=\"cws_" + this.DataGridIDCRC + "_vs\" name=\"cws_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + this.vs_ColumnWidths.ToString() + "\" />";
+			this.vs_SortColumnId_hf = "<input id=\"sci_" + this.DataGridIDCRC + "_vs\" name=\"sci_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(this.vs_SortColumnId) + "\" />";
+			this.vs_SelRowId_hf = "<input id=\"sri_" + this.DataGridIDCRC + "_vs\" name=\"sri_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(this.vs_SelRowId.ToString()) + "\" />";
+			this.vs_UpdRowId_hf = "<input id=\"upri_" + this.DataGridIDCRC + "_vs\" name=\"upri_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(this.vs_UpdRowId.ToString()) + "\" />";
+			this.vs_ColumnWidths_hf = "<input id=\"cws_" + this.DataGridIDCRC + "_vs\" name=\"cws_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(this.vs_ColumnWidths.ToString()) + "\" />";
 			this.vs_SortingCalled_hf = "<input id=\"scld_" + this.DataGridIDCRC + "_vs\" name=\"scld_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"0\" />";
 			this.vs_HorScroll_hf = "<input id=\"hscr_" + this.DataGridIDCRC + "_vs\" name=\"hscr_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + this.vs_HorScroll + "\" />";
 
@@ -1674,7 +1679,7 @@ function ncvsgfjy(){
 				lcl_Script.Append("this.aursz='wh';\r\n");
 			}
 			
-			lcl_Script.Append("this.qstr='" + this._QueryString + "';\r\n");
+			lcl_Script.Append("this.qstr='" + System.Web.HttpUtility.JavaScriptStringEncode(this._QueryString) + "';\r\n");
 			if(this.ConfirmTextInsert != "")
 			{
 				lcl_Script.Append("this.cnfIns='" + this.ConfirmTextInsert.Replace("'", "\\'") + "';\r\n");
@@ -1699,8 +1704,8 @@ function ncvsgfjy(){
 			{
 				lcl_Script.Append("this.ClPg='" + this.ClientSideOnPage + "';\r\n");
 			}
-			lcl_Script.Append("this.ppgps='" + this.NumPagesTemplate + "';\r\n");
-			lcl_Script.Append("this.ppgits='" + this.NumRowsTemplate + "';\r\n");
+			lcl_Script.Append("this.ppgps='" + this.NumPagesTemplate.Replace("'", "\\'") + "';\r\n");
+			lcl_Script.Append("this.ppgits='" + this.NumRowsTemplate.Replace("'", "\\'") + "';\r\n");
 			
 			lcl_Script.Append("this.rwsop=" + this.PageSize.ToString() + ";\r\n");
 			lcl_Script.Append("this.rwsit=" + this.Rows.Count.ToString() + ";\r\n");
@@ -1747,7 +1752,7 @@ function ncvsgfjy(){
 			string lcl_Widths = "";
 			if(this.vs_ColumnWidths != ",")
 			{
-				lcl_Widths = this.vs_ColumnWidths;
+				lcl_Widths = "'" + System.Web.HttpUtility.JavaScriptStringEncode(this.vs_ColumnWidths.Replace("'", "")).Replace(",", "','") + "'";
 			}
 			else
 			{
@@ -2179,13 +2184,13 @@ function ncvsgfjy(){
 					string lcl_TemplateCode = Column.TemplateCode;
 					
 					lcl_TemplateCode = Regex.Replace(lcl_TemplateCode, @"\$RowID\$", RowID);
-					lcl_TemplateCode = Regex.Replace(lcl_TemplateCode, @"\$CellValue\$", dt);
+					lcl_TemplateCode = Regex.Replace(lcl_TemplateCode, @"\$CellValue\$", dt.Replace("$", "$$"));
 					lcl_TemplateCode = Regex.Replace(lcl_TemplateCode, @"\~", this._ApplicationPath);
 					
 					System.Collections.IDictionaryEnumerator lcl_Cells = myCells.GetEnumerator();
 					while(lcl_Cells.MoveNext())
 					{
-						lcl_TemplateCode = Regex.Replace(lcl_TemplateCode, @"\$" + lcl_Cells.Key + @"\$", lcl_Cells.Value.ToString());
+						lcl_TemplateCode = Regex.Replace(lcl_TemplateCode, @"\$" + Regex.Escape(lcl_Cells.Key.ToString()) + @"\$", lcl_Cells.Value.ToString().Replace("$", "$$"));
 					}
 					
 					if(lcl_TemplateCode.IndexOf("<xsl:template") > -1)
@@ -2547,6 +2552,11 @@ function ncvsgfjy(){
 				{
 					lcl_Image = null;
 				}
+				finally
+				{
+					if(lcl_Image != null){lcl_Image.Dispose();}
+					if(lcl_Stream != null){lcl_Stream.Close();}
+				}
 				if(i == 0 && lcl_Image != null){this.BarImagesMain = true;}
 				if(i == 1 && lcl_Image != null){this.BarImagesDis = true;}
 				if(i == 2 && lcl_Image != null){this.BarImagesOver = true;}
@@ -2586,6 +2596,11 @@ function ncvsgfjy(){
 				this.BarImagesWidth = IMAGE_BAR_WIDTH;
 				this.BarImagesHeight = IMAGE_BAR_HEIGHT;
 			}
+			finally
+			{
+				if(lcl_Image != null){lcl_Image.Dispose();}
+				if(lcl_Stream != null){lcl_Stream.Close();}
+			}
 		}
 
 		private void ReadSortImageSize()
@@ -2620,6 +2635,11 @@ function ncvsgfjy(){
 			{
 				this.SortImagesWidth = IMAGE_SORT_WIDTH;
 				this.SortImagesHeight = IMAGE_SORT_HEIGHT;
+			}
+			finally
+			{
+				if(lcl_Image != null){lcl_Image.Dispose();}
+				if(lcl_Stream != null){lcl_Stream.Close();}
 			}
 		}
 
@@ -2801,6 +2821,7 @@ function ncvsgfjy(){
 				
 				StreamReader lcl_Reader				= new StreamReader(ReadMeStream);
 				lcl_Text							= lcl_Reader.ReadToEnd();
+				lcl_Reader.Close();
 				return lcl_Text;
 			}
 			

@@ -68,7 +68,7 @@ namespace SyleTo.WebControls.Common
             try
             {
                 Stream stream = executingAssembly.GetManifestResourceStream(this.ResourcePath + this._ResourceName);
-                image = Image.FromStream(stream);
+                image = Image.FromStream(new MemoryStream(new BinaryReader(stream).ReadBytes((int) stream.Length)));
                 stream.Close();
             }
             catch
@@ -123,8 +123,9 @@ namespace SyleTo.WebControls.Common
             try
             {
                 FileStream stream = new FileStream(FileWithPath, FileMode.Open, FileAccess.Read);
-                image = Image.FromStream(stream);
+                byte[] buffer = new BinaryReader(stream).ReadBytes((int) stream.Length);
                 stream.Close();
+                image = Image.FromStream(new MemoryStream(buffer));
             }
             catch
             {

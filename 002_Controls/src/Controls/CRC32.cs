@@ -24,7 +24,7 @@ namespace SyleTo.WebControls
             if (this.cTb == null)
             {
                 this.cTb = CreatecTb(aPolynomial);
-                cachedcTbs.Add(aPolynomial, this.cTb);
+                cachedcTbs[aPolynomial] = this.cTb;
             }
             this.Initialize();
         }
@@ -41,11 +41,11 @@ namespace SyleTo.WebControls
                 {
                     if ((index & 1) == 1)
                     {
-                        index = (index >> 1) ^ Pol;
+                        index = ((int) (((uint) index) >> 1)) ^ Pol;
                     }
                     else
                     {
-                        index = index >> 1;
+                        index = (int) (((uint) index) >> 1);
                     }
                 }
                 numArray[i] = index;
@@ -60,7 +60,7 @@ namespace SyleTo.WebControls
             {
                 long num2 = (this.tCRC & 0xffL) ^ buffer[index];
                 this.tCRC = this.tCRC >> 8;
-                this.tCRC = this.tCRC ^ this.cTb[num2];
+                this.tCRC = this.tCRC ^ ((uint) this.cTb[num2]);
                 index++;
             }
             base.State = 1;

@@ -80,6 +80,7 @@ namespace SyleTo.WebControls.Common
 		public void Remove(string MessageCode, string MessageParameter)
 		{
 			if (MessageCode == "") return;
+			if (MessageParameter == "") MessageParameter = "\"\"";
 			string MessageToRemove = GetAndFormatMessage(MessageCode, MessageParameter);
 			if (myMessagesCollection.Contains(MessageToRemove))		
 			{
