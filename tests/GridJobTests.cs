@@ -210,6 +210,7 @@ namespace SyleTo.Tests
 			List<string> german = GridPage.Rows(new GridPage(grid.Session, grid.Url, back.Body).PageData(1))[0];
 			Assert.Equal("Dienstag, 6. Januar 2004", german[3]);
 			Assert.Equal("98.765,43", german[5]);
+			Assert.Single(Regex.Matches(back.Body, "<option [^>]*value=\"de-DE\""));
 		}
 
 		[Fact]

@@ -60,6 +60,10 @@ namespace SyleTo.Tests
 			Assert.Contains("<span style=\"color:blue\">&lt;%@</span> Control", session.Get("Common/Viewer.aspx?PF=/RensaNex/Ex/Codes/ColSort.aspx").Body);
 			Assert.Contains("color:silver;\">WebForm1.aspx.vb", example);
 			Assert.Contains("Data Not Found!", session.Get("Common/Viewer.aspx?PF=/RensaNex/Ex/Codes/ColSort.vb").Body);
+			// only the samples, data, templates and skins: not the site's own pages
+			Assert.Contains("Data Not Found!", session.Get("Common/Viewer.aspx?PF=/RensaNex/Default.aspx").Body);
+			// a skin that is not there is an error the development server shows
+			Assert.Equal(500, session.Get("Common/Viewer.aspx?PF=/RensaNex/Skins/NoSuchSkin/*.*").Status);
 		}
 
 		[Fact]
@@ -74,6 +78,8 @@ namespace SyleTo.Tests
 			Assert.DoesNotContain("SyleToNav", print);
 			Assert.DoesNotContain("Print version", print);
 			Assert.Contains("this.qstr='UC=/RensaNex/Ex/UC_ColSort.ascx';", print);
+			// only the content of the site's pages prints
+			Assert.Contains("Data not found!", session.Get("Ex/Print.aspx?UC=/RensaNex/Common/UC_TopLinks.ascx").Body);
 		}
 
 		[Fact]

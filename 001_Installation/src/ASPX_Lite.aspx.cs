@@ -72,6 +72,10 @@ namespace SyleTo.DataGrid.Installation.Info
 						}
 					}
 				}
+				else
+				{
+					throw;
+				}
 			}
 		}
 

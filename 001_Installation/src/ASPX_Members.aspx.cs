@@ -47,6 +47,10 @@ namespace SyleTo.DataGrid.Installation.Ref
 						} 											 											
 					}
 				}
+				else
+				{
+					throw;
+				}
 			} 
 		}
 

@@ -76,6 +76,10 @@ namespace SyleTo.DataGrid.Installation.Ref
 						}
 					}
 				}
+				else
+				{
+					throw;
+				}
 			}
 		}
 

@@ -108,6 +108,10 @@ namespace SyleTo.DataGrid.Installation.Ref
 						}
 					}
 				}
+				else
+				{
+					throw;
+				}
 			}
 		}
 

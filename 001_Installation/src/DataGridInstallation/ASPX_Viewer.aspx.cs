@@ -8,6 +8,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Net;
+using System.Text.RegularExpressions;
 using System.Xml;
 using System.Data.Odbc;
 
@@ -58,6 +59,10 @@ namespace SyleTo.DataGrid.Installation
                 object _PF = Request.QueryString["PF"];
                 if (_PF != null)
                     s = _PF.ToString();
+
+                // only the code samples, data, templates and skins
+                if (!Regex.IsMatch(s, "^" + Regex.Escape(ApplicationPath) + @"/(Ex/Codes|Ex/DataBases|Templates|Skins/\w+)/(\*\.\*|\w[\w.\-]*)$"))
+                    s = "";
 
                 if (s != "")
                 {
@@ -153,6 +158,10 @@ SendError('" + Err + @"');
                                 strScript);
                         }
                     }
+                }
+                else
+                {
+                    throw;
                 }
             }
             if (NotFound)
@@ -291,8 +300,14 @@ URL + @""" border=0 width=" + W + @" height=" + H +
                     System.IO.FileMode.Open,
                     System.IO.FileAccess.Read,
                     System.IO.FileShare.Read);
-                Img = System.Drawing.Image.FromStream(s);
-                s.Close();
+                try
+                {
+                    Img = System.Drawing.Image.FromStream(s);
+                }
+                finally
+                {
+                    s.Close();
+                }
             }
             try
             {
@@ -303,6 +318,11 @@ URL + @""" border=0 width=" + W + @" height=" + H +
             {
                 Width = 18;
                 Height = 18;
+            }
+            finally
+            {
+                Img.Dispose();
+                s.Close();
             }
         }
         private System.IO.Stream GetStreamFromURL(string URL)

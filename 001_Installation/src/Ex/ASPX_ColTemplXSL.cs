@@ -68,6 +68,10 @@ namespace SyleTo.DataGrid.Installation.Ex
 						}
 					}
 				}
+				else
+				{
+					throw;
+				}
 			}
 		}
 	}

@@ -71,6 +71,10 @@ namespace SyleTo.DataGrid.Installation.Ex
 						}
 					}
 				}
+				else
+				{
+					throw;
+				}
 			}
 		}
 

@@ -188,6 +188,10 @@ namespace SyleTo.DataGrid.Installation.Ex
 						}
 					}
 				}
+				else
+				{
+					throw;
+				}
 			}
 		}
 

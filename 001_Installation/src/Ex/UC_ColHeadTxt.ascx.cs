@@ -122,6 +122,10 @@ namespace SyleTo.DataGrid.Installation.Ex
 						}
 					}
 				}
+				else
+				{
+					throw;
+				}
 			}  
 		}
 

@@ -127,6 +127,10 @@ namespace SyleTo.DataGrid.Installation.Ex
 						}
 					}
 				}
+				else
+				{
+					throw;
+				}
 			}  
 		}
 

@@ -56,6 +56,10 @@ namespace SyleTo.DataGrid.Installation.Info
 						}
 					}
 				}
+				else
+				{
+					throw;
+				}
 			}
 		}
 

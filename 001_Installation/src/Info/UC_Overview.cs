@@ -98,6 +98,10 @@ namespace SyleTo.DataGrid.Installation.Info
 						}
 					}
 				}
+				else
+				{
+					throw;
+				}
 			}
 		}
 	}

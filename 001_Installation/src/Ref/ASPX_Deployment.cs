@@ -69,6 +69,10 @@ namespace SyleTo.DataGrid.Installation.Ref
 						}
 					}
 				}
+				else
+				{
+					throw;
+				}
 			}
 		}
 	}

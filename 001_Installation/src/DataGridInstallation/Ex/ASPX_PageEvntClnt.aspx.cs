@@ -66,6 +66,10 @@ SendError('" + Err + @"');
                         }
                     }
                 }
+                else
+                {
+                    throw;
+                }
             }
         }
 

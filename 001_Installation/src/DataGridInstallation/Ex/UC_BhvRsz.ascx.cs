@@ -143,6 +143,10 @@ SendError('" + Err + @"');
                         }
                     }
                 }
+                else
+                {
+                    throw;
+                }
             }
         }
 

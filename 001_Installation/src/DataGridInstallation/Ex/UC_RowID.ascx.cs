@@ -144,6 +144,10 @@ SendError('" + Err + @"');
                         }
                     }
                 }
+                else
+                {
+                    throw;
+                }
             }
         }
 

@@ -129,6 +129,10 @@ SendError('" + Err + @"');
                         }
                     }
                 }
+                else
+                {
+                    throw;
+                }
             }
         }
 

@@ -102,6 +102,10 @@ SendError('" + Err + @"');
                         }
                     }
                 }
+                else
+                {
+                    throw;
+                }
             }
         }
 

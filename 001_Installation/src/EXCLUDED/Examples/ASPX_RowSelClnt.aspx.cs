@@ -47,6 +47,10 @@ namespace SyleTo.DataGrid.Installation.Ex
 						} 											 											
 					}
 				}
+				else
+				{
+					throw;
+				}
 			} 
 		}
 		#region Web Form Designer generated code

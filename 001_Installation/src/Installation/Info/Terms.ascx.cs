@@ -80,6 +80,10 @@ namespace SyleTo.DataGrid.Installation.Info
 						}
 					}
 				}
+				else
+				{
+					throw;
+				}
 			}  
 		}
 

@@ -46,6 +46,10 @@ namespace SyleTo.DataGrid.Installation
 						} 											 											
 					}
 				}
+				else
+				{
+					throw;
+				}
 			} 
 		}
 

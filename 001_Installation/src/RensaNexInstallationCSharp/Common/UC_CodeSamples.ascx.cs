@@ -262,6 +262,10 @@ SendError('"+ExcMsg+@"');
 						}
 					}
 				}  
+				else
+				{
+					throw;
+				}
 			}
 		}
 

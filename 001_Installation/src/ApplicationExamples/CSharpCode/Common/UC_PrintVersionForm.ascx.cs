@@ -4,6 +4,7 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Web.UI;
+using System.Text.RegularExpressions;
 namespace SyleTo.DataGrid.Installation.Common
 {
 	/// <summary>
@@ -46,6 +47,11 @@ namespace SyleTo.DataGrid.Installation.Common
 					UC_URL=u_c.ToString();
 					if(UC_URL!="")
 					{
+						// only the content of the site's pages can be printed
+						if(!Regex.IsMatch(UC_URL, "^" + Regex.Escape(ApplicationPath) + @"/(Ex|Info|Ref|Support)/UC_\w+\.ascx$"))
+						{
+							throw new Exception("The control cannot be printed.");
+						}
 						Control c = LoadControl(UC_URL);
 						ph_UC_ForPrinting.Controls.Add(c);
 					}

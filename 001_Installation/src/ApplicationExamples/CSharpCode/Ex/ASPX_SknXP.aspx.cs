@@ -60,6 +60,10 @@ SendError('"+ExcMsg+@"');
 						}
 					}
 				}  
+				else
+				{
+					throw;
+				}
 			}
 		}
 

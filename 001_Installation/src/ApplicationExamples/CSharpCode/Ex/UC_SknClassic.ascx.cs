@@ -106,6 +106,10 @@ SendError('"+ExcMsg+@"');
 						}
 					}
 				}  
+				else
+				{
+					throw;
+				}
 			}
 		}
 

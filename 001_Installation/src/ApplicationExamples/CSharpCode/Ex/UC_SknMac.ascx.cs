@@ -102,6 +102,10 @@ SendError('"+ExcMsg+@"');
 						}
 					}
 				}  
+				else
+				{
+					throw;
+				}
 			}
 		}
 

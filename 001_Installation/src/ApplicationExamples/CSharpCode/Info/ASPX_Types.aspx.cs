@@ -58,6 +58,10 @@ SendError('"+ExcMsg+@"');
 						}
 					}
 				}  
+				else
+				{
+					throw;
+				}
 			}
 		}
 

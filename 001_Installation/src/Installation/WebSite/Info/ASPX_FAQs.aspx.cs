@@ -55,6 +55,10 @@ namespace SyleTo.DataGrid.Installation.Info
 						}
 					}
 				}
+				else
+				{
+					throw;
+				}
 			}
 		}
 

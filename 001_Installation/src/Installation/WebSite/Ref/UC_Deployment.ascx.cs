@@ -81,6 +81,10 @@ namespace SyleTo.DataGrid.Installation.Ref
 						}
 					}
 				}
+				else
+				{
+					throw;
+				}
 			}
 		}
 

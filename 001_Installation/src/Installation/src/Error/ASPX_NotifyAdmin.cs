@@ -35,8 +35,14 @@ namespace SyleTo.DataGrid.Installation.Info
 			req.ContentLength = data.Length;
 
 			System.IO.Stream stream = req.GetRequestStream();
-			stream.Write(data, 0, data.Length);
-			stream.Close();
+			try
+			{
+				stream.Write(data, 0, data.Length);
+			}
+			finally
+			{
+				stream.Close();
+			}
 			req.GetResponse().Close();
 		}
 

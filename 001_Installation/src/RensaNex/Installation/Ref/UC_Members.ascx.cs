@@ -67,6 +67,10 @@ namespace SyleTo.DataGrid.Installation.Ref
 						} 											 											
 					}
 				}
+				else
+				{
+					throw;
+				}
 			} 
 		}
 

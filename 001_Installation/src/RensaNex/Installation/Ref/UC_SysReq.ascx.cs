@@ -78,6 +78,10 @@ namespace SyleTo.DataGrid.Installation.Ref
 						} 											 											
 					}
 				}
+				else
+				{
+					throw;
+				}
 			} 
 		}
 

@@ -72,20 +72,23 @@ namespace SyleTo.DataGrid.Installation.Ex
 				myXmlDocument.Load(Server.MapPath(ApplicationPath + "/Structures/Cultures.xml"));
 				XmlNodeList nodeList = myXmlDocument.DocumentElement.ChildNodes;
 
-				foreach(XmlNode n in nodeList)
+				if(!this.IsPostBack)
 				{
-					XmlNode node= n;
-					                    
-					if(node.Name == "Culture")
+					foreach(XmlNode n in nodeList)
 					{
-						XmlAttribute attrName;
-						XmlAttribute attrRegion;
+						XmlNode node= n;
+					                    
+						if(node.Name == "Culture")
+						{
+							XmlAttribute attrName;
+							XmlAttribute attrRegion;
 
-						attrName = (XmlAttribute)node.Attributes.GetNamedItem("Name");
-						attrRegion = (XmlAttribute)node.Attributes.GetNamedItem("Region");
+							attrName = (XmlAttribute)node.Attributes.GetNamedItem("Name");
+							attrRegion = (XmlAttribute)node.Attributes.GetNamedItem("Region");
 						
-						ListItem li = new ListItem(attrRegion.Value, attrName.Value);
-						ddlCulture.Items.Add(li);
+							ListItem li = new ListItem(attrRegion.Value, attrName.Value);
+							ddlCulture.Items.Add(li);
+						}
 					}
 				}
 
@@ -135,6 +138,10 @@ namespace SyleTo.DataGrid.Installation.Ex
 							this.Page.RegisterStartupScript("Err_Script", s_Tag);
 						}
 					}
+				}
+				else
+				{
+					throw;
 				}
 			}
 		}
