@@ -322,7 +322,6 @@ URL + @""" border=0 width=" + W + @" height=" + H +
             finally
             {
                 Img.Dispose();
-                s.Close();
             }
         }
         private System.IO.Stream GetStreamFromURL(string URL)

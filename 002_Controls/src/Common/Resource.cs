@@ -60,16 +60,13 @@ namespace SyleTo.WebControls.Common
         public Image GetImgResource()
         {
             Image image = null;
-            Assembly executingAssembly = Assembly.GetAssembly(base.GetType());
             if (this._ResourceName.Length == 0)
             {
                 return null;
             }
             try
             {
-                Stream stream = executingAssembly.GetManifestResourceStream(this.ResourcePath + this._ResourceName);
-                image = Image.FromStream(new MemoryStream(new BinaryReader(stream).ReadBytes((int) stream.Length)));
-                stream.Close();
+                image = Image.FromStream(new MemoryStream(this.GetImgBytesArrayResource()));
             }
             catch
             {
@@ -122,10 +119,7 @@ namespace SyleTo.WebControls.Common
             Image image = null;
             try
             {
-                FileStream stream = new FileStream(FileWithPath, FileMode.Open, FileAccess.Read);
-                byte[] buffer = new BinaryReader(stream).ReadBytes((int) stream.Length);
-                stream.Close();
-                image = Image.FromStream(new MemoryStream(buffer));
+                image = Image.FromStream(new MemoryStream(File.ReadAllBytes(FileWithPath)));
             }
             catch
             {
