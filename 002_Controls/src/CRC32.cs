@@ -4,53 +4,53 @@ namespace SyleTo.WebControls
 
     public class CRC32 : System.Security.Cryptography.HashAlgorithm
     {
-        protected static Hashtable cachedcTbs;
-        protected int[] cTb;
-        private long tCRC;
+        protected static Hashtable cachedCrcTables;
+        protected int[] crcTable;
+        private long crc;
 
         static CRC32()
         {
-            cachedcTbs = Hashtable.Synchronized(new Hashtable());
+            cachedCrcTables = Hashtable.Synchronized(new Hashtable());
         }
 
         public CRC32() : this(79764919)
         {
         }
 
-        public CRC32(int aPolynomial)
+        public CRC32(int polynomial)
         {
             base.HashSizeValue = 0x20;
-            this.cTb = (int[]) cachedcTbs[aPolynomial];
-            if (this.cTb == null)
+            this.crcTable = (int[]) cachedCrcTables[polynomial];
+            if (this.crcTable == null)
             {
-                this.cTb = CreatecTb(aPolynomial);
-                cachedcTbs[aPolynomial] = this.cTb;
+                this.crcTable = CreateCrcTable(polynomial);
+                cachedCrcTables[polynomial] = this.crcTable;
             }
             this.Initialize();
         }
 
-        protected static int[] CreatecTb(int Pol)
+        protected static int[] CreateCrcTable(int polynomial)
         {
-            int index;
-            int[] numArray = new int[0x100];
-            Pol = Rev(Pol);
+            int entry;
+            int[] table = new int[0x100];
+            polynomial = Reflect(polynomial);
             for (int i = 0; i < 0x100; i++)
             {
-                index = i;
+                entry = i;
                 for (int j = 8; j > 0; j--)
                 {
-                    if ((index & 1) == 1)
+                    if ((entry & 1) == 1)
                     {
-                        index = ((int) (((uint) index) >> 1)) ^ Pol;
+                        entry = ((int) (((uint) entry) >> 1)) ^ polynomial;
                     }
                     else
                     {
-                        index = (int) (((uint) index) >> 1);
+                        entry = (int) (((uint) entry) >> 1);
                     }
                 }
-                numArray[i] = index;
+                table[i] = entry;
             }
-            return numArray;
+            return table;
         }
 
         protected override void HashCore(byte[] buffer, int offset, int count)
@@ -58,9 +58,9 @@ namespace SyleTo.WebControls
             int index = offset;
             while (index < (offset + count))
             {
-                long num2 = (this.tCRC & 0xffL) ^ buffer[index];
-                this.tCRC = this.tCRC >> 8;
-                this.tCRC = this.tCRC ^ ((uint) this.cTb[num2]);
+                long tableIndex = (this.crc & 0xffL) ^ buffer[index];
+                this.crc = this.crc >> 8;
+                this.crc = this.crc ^ ((uint) this.crcTable[tableIndex]);
                 index++;
             }
             base.State = 1;
@@ -69,30 +69,30 @@ namespace SyleTo.WebControls
         protected override byte[] HashFinal()
         {
             byte[] buffer = new byte[4];
-            long num = this.tCRC ^ ((long) 0xffffffffL);
-            buffer[0] = (byte) ((num >> 0x18) & 0xffL);
-            buffer[1] = (byte) ((num >> 0x10) & 0xffL);
-            buffer[2] = (byte) ((num >> 8) & 0xffL);
-            buffer[3] = (byte) (num & 0xffL);
+            long finalCrc = this.crc ^ 0xffffffffL;
+            buffer[0] = (byte) ((finalCrc >> 0x18) & 0xffL);
+            buffer[1] = (byte) ((finalCrc >> 0x10) & 0xffL);
+            buffer[2] = (byte) ((finalCrc >> 8) & 0xffL);
+            buffer[3] = (byte) (finalCrc & 0xffL);
             base.State = 0;
             return buffer;
         }
 
         public override void Initialize()
         {
-            this.tCRC = (long) 0xffffffffL;
+            this.crc = 0xffffffffL;
             base.State = 0;
         }
 
-        private static int Rev(int val)
+        private static int Reflect(int value)
         {
-            int num = 0;
+            int reflected = 0;
             for (int i = 0; i < 0x20; i++)
             {
-                num = (num << 1) + (val & 1);
-                val = val >> 1;
+                reflected = (reflected << 1) + (value & 1);
+                value = value >> 1;
             }
-            return num;
+            return reflected;
         }
     }
 }

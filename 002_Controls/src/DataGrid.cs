@@ -105,10 +105,10 @@ namespace SyleTo.WebControls
 		private const	string	def_Grid_Width			= "420";
 		
 		private	const	string	CRC_PREF_CSS_CLASSES	= "cp";
-		private	int		BarImagesWidth			= 16;
-		private	int		BarImagesHeight			= 16;
-		private	int		SortImagesWidth			= 13;
-		private	int		SortImagesHeight		= 11;
+		private	int		BarImagesWidth			= IMAGE_BAR_WIDTH;
+		private	int		BarImagesHeight			= IMAGE_BAR_HEIGHT;
+		private	int		SortImagesWidth			= IMAGE_SORT_WIDTH;
+		private	int		SortImagesHeight		= IMAGE_SORT_HEIGHT;
 		private	bool	BarImagesMain			= false;
 		private	bool	BarImagesDis			= false;
 		private	bool	BarImagesOver			= false;
@@ -1033,9 +1033,9 @@ setTimeout('$UniqueID$i()',10);
 					}
 					
 					string lcl_Pattern = "\r\n";
-					lcl_Value = Regex.Replace(lcl_Value, lcl_Pattern, "\n" + "");
+					lcl_Value = Regex.Replace(lcl_Value, lcl_Pattern, "\n");
 					lcl_Pattern = "\n";
-					lcl_Value = Regex.Replace(lcl_Value, lcl_Pattern, "\r\n" + "");
+					lcl_Value = Regex.Replace(lcl_Value, lcl_Pattern, "\r\n");
 					
 					_Hashtable.Add(co.ID, lcl_Value);
 				}
@@ -1058,12 +1058,12 @@ setTimeout('$UniqueID$i()',10);
 				{
 					if (this.vs_SortColumnId.IndexOf("-") < 0)
 					{
-						lcl_ColumnName = this.FindColumnNameByHash(this.vs_SortColumnId.Replace(this.DataGridIDCRC + "" + "_", ""));
+						lcl_ColumnName = this.FindColumnNameByHash(this.vs_SortColumnId.Replace(this.DataGridIDCRC + "_", ""));
 						lcl_Order_By = lcl_ColumnName + " ASC";
 					}
 					if (this.vs_SortColumnId.IndexOf("-") == 0)
 					{
-						lcl_ColumnName = this.FindColumnNameByHash(this.vs_SortColumnId.Replace("-" + this.DataGridIDCRC + "" + "_", ""));
+						lcl_ColumnName = this.FindColumnNameByHash(this.vs_SortColumnId.Replace("-" + this.DataGridIDCRC + "_", ""));
 						lcl_Order_By = lcl_ColumnName + " DESC";
 					}
 					
@@ -1204,7 +1204,7 @@ function ncvsgfjy(){
 			string lcl_BottomBar="";
 			if(lcl_BarCells.Length > 0)
 			{
-				lcl_BottomBar = "<div id=\"$UniqueID$_BtmBr\" class=\"$CSSClassesPrefix$GridBarDIV\" style=\"overflow:hidden;width:100%;\"><table border=\"0\" cellpadding=\"0\" cellspacing=\"0\" class=\"$CSSClassesPrefix$GridBarTABLE\" style=\"width:100%;\"><tr>" + lcl_BarCells.ToString() + "</tr></table></div>";
+				lcl_BottomBar = "<div id=\"$UniqueID$_BtmBr\" class=\"$CSSClassesPrefix$GridBarDIV\" style=\"overflow:hidden;width:100%;\"><table border=\"0\" cellpadding=\"0\" cellspacing=\"0\" class=\"$CSSClassesPrefix$GridBarTABLE\" style=\"width:100%;\"><tr>" + lcl_BarCells + "</tr></table></div>";
 				lcl_Layout = lcl_Layout.Replace("$BottomBar$", lcl_BottomBar);
 			}
 			lcl_Pattern = @"\$UniqueID\$";
@@ -1258,7 +1258,7 @@ function ncvsgfjy(){
 					{
 						lcl_Caption = this.Columns[i].HeaderText;
 					}
-					lcl_CellId = this.DataGridIDCRC + "" + "_" + ComputeHashId(this.Columns[i].ColumnName, CRC_PREF_COLUMN);
+					lcl_CellId = this.DataGridIDCRC + "_" + ComputeHashId(this.Columns[i].ColumnName, CRC_PREF_COLUMN);
 					
 					lcl_Events = " onmouseout=\"dg.uh(this);\" onclick=\"dg.srtc(this);\"";
 					if(!this.Columns[i].Sortable)
@@ -1277,11 +1277,11 @@ function ncvsgfjy(){
 			lcl_Pattern = @"^\s{2,}";
 			lcl_Layout = Regex.Replace(lcl_Layout, lcl_Pattern, "", RegexOptions.Multiline);
 			lcl_Pattern = @"\r" + @"[\s]*" + @"\n";
-			lcl_Layout = Regex.Replace(lcl_Layout, lcl_Pattern, "\r\n" + "");
+			lcl_Layout = Regex.Replace(lcl_Layout, lcl_Pattern, "\r\n");
 			lcl_Pattern = "\r\n";
-			lcl_Layout = Regex.Replace(lcl_Layout, lcl_Pattern, "" + "");
+			lcl_Layout = Regex.Replace(lcl_Layout, lcl_Pattern, "");
 			lcl_Pattern = "\t";
-			lcl_Layout = Regex.Replace(lcl_Layout, lcl_Pattern, "" + "");
+			lcl_Layout = Regex.Replace(lcl_Layout, lcl_Pattern, "");
 			
 			string lcl_ConfigScript	= "";
 			lcl_ConfigScript = this.BuildClientConfig();
@@ -1291,9 +1291,9 @@ function ncvsgfjy(){
 			
 			this.vs_PageNumber_hf = "<input id=\"pn_" + this.DataGridIDCRC + "_vs\" name=\"pn_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + this.vs_PageNumber + "\" />";
 			this.vs_SortColumnId_hf = "<input id=\"sci_" + this.DataGridIDCRC + "_vs\" name=\"sci_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(this.vs_SortColumnId) + "\" />";
-			this.vs_SelRowId_hf = "<input id=\"sri_" + this.DataGridIDCRC + "_vs\" name=\"sri_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(this.vs_SelRowId.ToString()) + "\" />";
-			this.vs_UpdRowId_hf = "<input id=\"upri_" + this.DataGridIDCRC + "_vs\" name=\"upri_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(this.vs_UpdRowId.ToString()) + "\" />";
-			this.vs_ColumnWidths_hf = "<input id=\"cws_" + this.DataGridIDCRC + "_vs\" name=\"cws_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(this.vs_ColumnWidths.ToString()) + "\" />";
+			this.vs_SelRowId_hf = "<input id=\"sri_" + this.DataGridIDCRC + "_vs\" name=\"sri_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(this.vs_SelRowId) + "\" />";
+			this.vs_UpdRowId_hf = "<input id=\"upri_" + this.DataGridIDCRC + "_vs\" name=\"upri_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(this.vs_UpdRowId) + "\" />";
+			this.vs_ColumnWidths_hf = "<input id=\"cws_" + this.DataGridIDCRC + "_vs\" name=\"cws_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(this.vs_ColumnWidths) + "\" />";
 			this.vs_SortingCalled_hf = "<input id=\"scld_" + this.DataGridIDCRC + "_vs\" name=\"scld_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"0\" />";
 			this.vs_HorScroll_hf = "<input id=\"hscr_" + this.DataGridIDCRC + "_vs\" name=\"hscr_" + this.DataGridIDCRC + "_vs\" type=\"hidden\" value=\"" + this.vs_HorScroll + "\" />";
 
@@ -1365,7 +1365,7 @@ function ncvsgfjy(){
 								}
 								else
 								{
-									lcl_Cells.Append("<img id=\"" + this.DataGridIDCRC + "_" + "PgF" + "\" src=\"" + this.SkinFolderComplete + "" + "PageFirstDis.gif\" onmousemove=\"dg.MvPgBt(this);\" onmouseout=\"dg.OuPgBt(this);\" style=\"display:block;\" width=\"" + this.BarImagesWidth.ToString() + "\" height=\"" + this.BarImagesHeight.ToString() + "\" alt=\"" + lcl_ATitle + "\"/>");
+									lcl_Cells.Append("<img id=\"" + this.DataGridIDCRC + "_" + "PgF" + "\" src=\"" + this.SkinFolderComplete + "PageFirstDis.gif\" onmousemove=\"dg.MvPgBt(this);\" onmouseout=\"dg.OuPgBt(this);\" style=\"display:block;\" width=\"" + this.BarImagesWidth.ToString() + "\" height=\"" + this.BarImagesHeight.ToString() + "\" alt=\"" + lcl_ATitle + "\"/>");
 								}
 								lcl_Cells.Append("</td>");
 								break;
@@ -1386,7 +1386,7 @@ function ncvsgfjy(){
 								}
 								else
 								{
-									lcl_Cells.Append("<img id=\"" + this.DataGridIDCRC + "_" + "PgP" + "\" src=\"" + this.SkinFolderComplete + "" + "PagePrevDis.gif\" onmousemove=\"dg.MvPgBt(this);\" onmouseout=\"dg.OuPgBt(this);\" style=\"display:block;\" width=\"" + this.BarImagesWidth.ToString() + "\" height=\"" + this.BarImagesHeight.ToString() + "\" alt=\"" + lcl_ATitle + "\"/>");
+									lcl_Cells.Append("<img id=\"" + this.DataGridIDCRC + "_" + "PgP" + "\" src=\"" + this.SkinFolderComplete + "PagePrevDis.gif\" onmousemove=\"dg.MvPgBt(this);\" onmouseout=\"dg.OuPgBt(this);\" style=\"display:block;\" width=\"" + this.BarImagesWidth.ToString() + "\" height=\"" + this.BarImagesHeight.ToString() + "\" alt=\"" + lcl_ATitle + "\"/>");
 								}
 								lcl_Cells.Append("</td>");
 								break;
@@ -1407,7 +1407,7 @@ function ncvsgfjy(){
 								}
 								else
 								{
-									lcl_Cells.Append("<img id=\"" + this.DataGridIDCRC + "_" + "PgN" + "\" src=\"" + this.SkinFolderComplete + "" + "PageNextDis.gif\" onmousemove=\"dg.MvPgBt(this);\" onmouseout=\"dg.OuPgBt(this);\" style=\"display:block;\" width=\"" + this.BarImagesWidth.ToString() + "\" height=\"" + this.BarImagesHeight.ToString() + "\" alt=\"" + lcl_ATitle + "\"/>");
+									lcl_Cells.Append("<img id=\"" + this.DataGridIDCRC + "_" + "PgN" + "\" src=\"" + this.SkinFolderComplete + "PageNextDis.gif\" onmousemove=\"dg.MvPgBt(this);\" onmouseout=\"dg.OuPgBt(this);\" style=\"display:block;\" width=\"" + this.BarImagesWidth.ToString() + "\" height=\"" + this.BarImagesHeight.ToString() + "\" alt=\"" + lcl_ATitle + "\"/>");
 								}
 								lcl_Cells.Append("</td>");
 								break;
@@ -1428,7 +1428,7 @@ function ncvsgfjy(){
 								}
 								else
 								{
-									lcl_Cells.Append("<img id=\"" + this.DataGridIDCRC + "_" + "PgL" + "\" src=\"" + this.SkinFolderComplete + "" + "PageLastDis.gif\" onmousemove=\"dg.MvPgBt(this);\" onmouseout=\"dg.OuPgBt(this);\" style=\"display:block;\" width=\"" + this.BarImagesWidth.ToString() + "\" height=\"" + this.BarImagesHeight.ToString() + "\" alt=\"" + lcl_ATitle + "\"/>");
+									lcl_Cells.Append("<img id=\"" + this.DataGridIDCRC + "_" + "PgL" + "\" src=\"" + this.SkinFolderComplete + "PageLastDis.gif\" onmousemove=\"dg.MvPgBt(this);\" onmouseout=\"dg.OuPgBt(this);\" style=\"display:block;\" width=\"" + this.BarImagesWidth.ToString() + "\" height=\"" + this.BarImagesHeight.ToString() + "\" alt=\"" + lcl_ATitle + "\"/>");
 								}
 								lcl_Cells.Append("</td>");
 								break;
@@ -1449,7 +1449,7 @@ function ncvsgfjy(){
 								}
 								else
 								{
-									lcl_Cells.Append("<img id=\"" + this.DataGridIDCRC + "_" + "RwN" + "\" src=\"" + this.SkinFolderComplete + "" + "RowNew.gif\" onmousemove=\"dg.MvPgBt(this);\" onmouseout=\"dg.OuPgBt(this);\" style=\"display:block;\" width=\"" + this.BarImagesWidth.ToString() + "\" height=\"" + this.BarImagesHeight.ToString() + "\" alt=\"" + lcl_ATitle + "\"/>");
+									lcl_Cells.Append("<img id=\"" + this.DataGridIDCRC + "_" + "RwN" + "\" src=\"" + this.SkinFolderComplete + "RowNew.gif\" onmousemove=\"dg.MvPgBt(this);\" onmouseout=\"dg.OuPgBt(this);\" style=\"display:block;\" width=\"" + this.BarImagesWidth.ToString() + "\" height=\"" + this.BarImagesHeight.ToString() + "\" alt=\"" + lcl_ATitle + "\"/>");
 								}
 								lcl_Cells.Append("</td>");
 								break;
@@ -1714,7 +1714,7 @@ function ncvsgfjy(){
 			{
 				if(!this.Columns[i].Resizable)
 				{
-					lcl_Script.Append(ComputeHashId(this.Columns[i].ColumnName, CRC_PREF_COLUMN) + "" + ",");
+					lcl_Script.Append(ComputeHashId(this.Columns[i].ColumnName, CRC_PREF_COLUMN) + ",");
 				}
 			}
 			lcl_Script.Append("';\r\n");
@@ -1723,7 +1723,7 @@ function ncvsgfjy(){
 			{
 				if(!this.Columns[i].Sortable)
 				{
-					lcl_Script.Append(ComputeHashId(this.Columns[i].ColumnName, CRC_PREF_COLUMN) + "" + ",");
+					lcl_Script.Append(ComputeHashId(this.Columns[i].ColumnName, CRC_PREF_COLUMN) + ",");
 				}
 			}
 			lcl_Script.Append("';\r\n");
@@ -1805,11 +1805,11 @@ function ncvsgfjy(){
 			return lcl_Result;
 		}
 
-		private void WrapInScriptTag(ref string String)
+		private void WrapInScriptTag(ref string Script)
 		{
 			string lcl_Open		="\r\n<script type=\"text/javascript\">\r\n<!--\r\n";
 			string lcl_Close	="\r\n// -->\r\n</script>\r\n";
-			String			= lcl_Open + String + lcl_Close;
+			Script			= lcl_Open + Script + lcl_Close;
 		}
 
 		private string GetColumnWidths()
@@ -1862,13 +1862,13 @@ function ncvsgfjy(){
 			
 			int lcl_Count = this.Columns.CountVisible;
 			lcl_Width = int.Parse(System.Math.Ceiling(this.Width.Value / lcl_Count).ToString()) - 1;
-			if(lcl_Width < 12)	{lcl_Width = 12;}
-			if(lcl_Width > 1024){lcl_Width = 1024;}
+			if(lcl_Width < GridColumn.COLUMN_WIDTH_MIN)	{lcl_Width = GridColumn.COLUMN_WIDTH_MIN;}
+			if(lcl_Width > GridColumn.COLUMN_WIDTH_MAX){lcl_Width = GridColumn.COLUMN_WIDTH_MAX;}
 			if(Index == (lcl_Count - 1))
 			{
 				lcl_Width = int.Parse(this.Width.Value.ToString()) - (lcl_Width * (lcl_Count - 1));
-				if(lcl_Width < 12)	{lcl_Width = 12;}
-				if(lcl_Width > 1024){lcl_Width = 1024;}
+				if(lcl_Width < GridColumn.COLUMN_WIDTH_MIN)	{lcl_Width = GridColumn.COLUMN_WIDTH_MIN;}
+				if(lcl_Width > GridColumn.COLUMN_WIDTH_MAX){lcl_Width = GridColumn.COLUMN_WIDTH_MAX;}
 			}
 
 			return lcl_Width;
@@ -2051,10 +2051,10 @@ function ncvsgfjy(){
 						lcl_KeyValue = lcl_KeyValue.Replace("'", "%FC0");
 						lcl_KeyValue = lcl_KeyValue.Replace("\\", "%FD0");
 	
-						lcl_KeyData = lcl_KeyData + "" + lcl_RowHash + "=" + lcl_KeyValue + ";";
+						lcl_KeyData = lcl_KeyData + lcl_RowHash + "=" + lcl_KeyValue + ";";
 					}
 				}
-				lcl_Rows.Append("<tr id=\"" + this.DataGridIDCRC + "" + "_" + "rw" + lcl_RowHash + "\">" + "{");
+				lcl_Rows.Append("<tr id=\"" + this.DataGridIDCRC + "_" + "rw" + lcl_RowHash + "\">" + "{");
 				
 				GridCell cell		= null;
 				object value		= string.Empty;
@@ -2158,9 +2158,9 @@ function ncvsgfjy(){
 			return lcl_Text;
 		}
 			
-		private string ApplyTemplate(string dt, string RowID, GridColumn Column, System.Collections.Hashtable myCells)
+		private string ApplyTemplate(string CellText, string RowID, GridColumn Column, System.Collections.Hashtable myCells)
 		{
-			string lcl_Result	= dt;
+			string lcl_Result	= CellText;
 			
 			if(Column.TemplateCode == "")
 			{
@@ -2184,7 +2184,7 @@ function ncvsgfjy(){
 					string lcl_TemplateCode = Column.TemplateCode;
 					
 					lcl_TemplateCode = Regex.Replace(lcl_TemplateCode, @"\$RowID\$", RowID);
-					lcl_TemplateCode = Regex.Replace(lcl_TemplateCode, @"\$CellValue\$", dt.Replace("$", "$$"));
+					lcl_TemplateCode = Regex.Replace(lcl_TemplateCode, @"\$CellValue\$", CellText.Replace("$", "$$"));
 					lcl_TemplateCode = Regex.Replace(lcl_TemplateCode, @"\~", this._ApplicationPath);
 					
 					System.Collections.IDictionaryEnumerator lcl_Cells = myCells.GetEnumerator();
@@ -2211,7 +2211,7 @@ function ncvsgfjy(){
 			return lcl_Result;
 		}
 		
-		private string TransformTemplate(string TC)
+		private string TransformTemplate(string TemplateCode)
 		{
 			string lcl_Text = "";
 			
@@ -2227,7 +2227,7 @@ function ncvsgfjy(){
 			{
 				myDummyXml.LoadXml("<?xml version=\"1.0\" encoding=\"utf-8\" ?><root/>");
 				
-				Root = "<xsl:stylesheet xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\" version=\"1.0\"><xsl:template match=\"/root\"><xsl:call-template name=\"Main\"/></xsl:template>" + TC + "</xsl:stylesheet>";
+				Root = "<xsl:stylesheet xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\" version=\"1.0\"><xsl:template match=\"/root\"><xsl:call-template name=\"Main\"/></xsl:template>" + TemplateCode + "</xsl:stylesheet>";
 				
 				myXsl.LoadXml(Root);
 				
@@ -2301,12 +2301,12 @@ function ncvsgfjy(){
 			return lcl_Style;
 		}
 		
-		private void ApplyCssPrefix(ref string lcl_StyleData)
+		private void ApplyCssPrefix(ref string StyleData)
 		{
-			string lcl_Css = lcl_StyleData;
+			string lcl_Css = StyleData;
 
 			lcl_Css = Regex.Replace(lcl_Css, @"(/\*)([^/]|([^\*]/))*\*/", "");
-			lcl_Css = Regex.Replace(lcl_Css, @"\r" + @"[\s]*" + @"\n", "\r\n" + "");
+			lcl_Css = Regex.Replace(lcl_Css, @"\r" + @"[\s]*" + @"\n", "\r\n");
 			lcl_Css = Regex.Replace(lcl_Css, "\t", " ");
 			lcl_Css = Regex.Replace(lcl_Css, @"(\r\n[ ]*)", "\r\n");
 			if(this.CSSClassesPrefix != "")
@@ -2314,26 +2314,26 @@ function ncvsgfjy(){
 				lcl_Css = Regex.Replace(lcl_Css, @"\r\n\.", "\r\n." + this.CSSClassesPrefix);
 			}
 			
-			lcl_StyleData = lcl_Css;
+			StyleData = lcl_Css;
 		}
 		
-		private void CleanCss(ref string scu_StyleData)
+		private void CleanCss(ref string StyleData)
 		{	
-			string lcl_Css = scu_StyleData;
+			string lcl_Css = StyleData;
 			
 			lcl_Css = Regex.Replace(lcl_Css, @"(/\*)([^/]|([^\*]/))*\*/", "");
-			lcl_Css = Regex.Replace(lcl_Css, @"\r" + @"[\s]*" + @"\n", "\r\n" + "");
-			lcl_Css = Regex.Replace(lcl_Css, "\t", "" + "");
+			lcl_Css = Regex.Replace(lcl_Css, @"\r" + @"[\s]*" + @"\n", "\r\n");
+			lcl_Css = Regex.Replace(lcl_Css, "\t", "");
 			lcl_Css = Regex.Replace(lcl_Css, @"~", this._ApplicationPath);
 			
-			scu_StyleData = lcl_Css;
+			StyleData = lcl_Css;
 		}
 		
-		private void WrapInStyleTag(ref string String)
+		private void WrapInStyleTag(ref string Style)
 		{
 			string lcl_Open		="\r\n<style type=\"text/css\">\r\n";
 			string lcl_Close	="\r\n</style>\r\n";
-			String			= lcl_Open + String + lcl_Close;
+			Style			= lcl_Open + Style + lcl_Close;
 		}
 
 		private string ResolveCssPrefix(string CSSClassesPrefix)
@@ -2407,7 +2407,7 @@ function ncvsgfjy(){
 			object lcl_SortingCalled	= null;
 			object lcl_HorScroll		= null;
 			
-			lcl_PageNumber = System.Web.HttpContext.Current.Request["pn_" + this.DataGridIDCRC + "" + "_vs"];
+			lcl_PageNumber = System.Web.HttpContext.Current.Request["pn_" + this.DataGridIDCRC + "_vs"];
 			this.vs_PageNumber = 1;
 			if(lcl_PageNumber != null)
 			{
@@ -2422,7 +2422,7 @@ function ncvsgfjy(){
 				}
 			}
 			
-			lcl_SortColumn = System.Web.HttpContext.Current.Request["sci_" + this.DataGridIDCRC + "" + "_vs"];
+			lcl_SortColumn = System.Web.HttpContext.Current.Request["sci_" + this.DataGridIDCRC + "_vs"];
 			this.vs_SortColumnId = "";
 			if(lcl_SortColumn != null)
 			{
@@ -2432,7 +2432,7 @@ function ncvsgfjy(){
 				}
 			}
 			
-			lcl_SelRow = System.Web.HttpContext.Current.Request["sri_" + this.DataGridIDCRC + "" + "_vs"];
+			lcl_SelRow = System.Web.HttpContext.Current.Request["sri_" + this.DataGridIDCRC + "_vs"];
 			this.vs_SelRowId = "";
 			if(lcl_SelRow != null)
 			{
@@ -2442,7 +2442,7 @@ function ncvsgfjy(){
 				}
 			}
 			
-			lcl_UpdRow = System.Web.HttpContext.Current.Request["upri_" + this.DataGridIDCRC + "" + "_vs"];
+			lcl_UpdRow = System.Web.HttpContext.Current.Request["upri_" + this.DataGridIDCRC + "_vs"];
 			this.vs_UpdRowId = "";
 			if(lcl_UpdRow != null)
 			{
@@ -2452,7 +2452,7 @@ function ncvsgfjy(){
 				}
 			}
 			
-			lcl_ColumnWidths = System.Web.HttpContext.Current.Request["cws_" + this.DataGridIDCRC + "" + "_vs"];
+			lcl_ColumnWidths = System.Web.HttpContext.Current.Request["cws_" + this.DataGridIDCRC + "_vs"];
 			this.vs_ColumnWidths = ",";
 			if(lcl_ColumnWidths != null)
 			{
@@ -2470,7 +2470,7 @@ function ncvsgfjy(){
 				}
 			}
 			
-			lcl_SortingCalled = System.Web.HttpContext.Current.Request["scld_" + this.DataGridIDCRC + "" + "_vs"];
+			lcl_SortingCalled = System.Web.HttpContext.Current.Request["scld_" + this.DataGridIDCRC + "_vs"];
 			this.vs_SortingCalled = "0";
 			if(lcl_SortingCalled != null)
 			{
@@ -2488,7 +2488,7 @@ function ncvsgfjy(){
 				}
 			}
 			
-			lcl_HorScroll = System.Web.HttpContext.Current.Request["hscr_" + this.DataGridIDCRC + "" + "_vs"];
+			lcl_HorScroll = System.Web.HttpContext.Current.Request["hscr_" + this.DataGridIDCRC + "_vs"];
 			this.vs_HorScroll = 0;
 			if(lcl_HorScroll != null)
 			{
@@ -2518,15 +2518,15 @@ function ncvsgfjy(){
 				lcl_ImageUrl = "";
 				if(i == 0)
 				{
-					lcl_ImageUrl	= this.SkinFolderComplete + "" + "PageFirst.gif";
+					lcl_ImageUrl	= this.SkinFolderComplete + "PageFirst.gif";
 				}
 				if(i == 1)
 				{
-					lcl_ImageUrl	= this.SkinFolderComplete + "" + "PageFirstDis.gif";
+					lcl_ImageUrl	= this.SkinFolderComplete + "PageFirstDis.gif";
 				}
 				if(i == 2)
 				{
-					lcl_ImageUrl	= this.SkinFolderComplete + "" + "PageFirstOver.gif";
+					lcl_ImageUrl	= this.SkinFolderComplete + "PageFirstOver.gif";
 				}
 				// Get it from URL
 				try
@@ -2571,7 +2571,7 @@ function ncvsgfjy(){
 			
 			try
 			{
-				lcl_ImageUrl = this.SkinFolderComplete + "" + "PageFirst.gif";
+				lcl_ImageUrl = this.SkinFolderComplete + "PageFirst.gif";
 				if(lcl_ImageUrl.ToLower().IndexOf("http://") == 0 || lcl_ImageUrl.ToLower().IndexOf("https://") == 0)
 				{
 					lcl_Stream	= RensaNex.GetStreamFromURL(lcl_ImageUrl);
@@ -2588,8 +2588,8 @@ function ncvsgfjy(){
 					lcl_Image			= System.Drawing.Image.FromStream(lcl_Stream);
 					lcl_Stream.Close();
 				}
-				this.BarImagesWidth = int.Parse(lcl_Image.Width.ToString());
-				this.BarImagesHeight = int.Parse(lcl_Image.Height.ToString());
+				this.BarImagesWidth = lcl_Image.Width;
+				this.BarImagesHeight = lcl_Image.Height;
 			}
 			catch
 			{
@@ -2611,7 +2611,7 @@ function ncvsgfjy(){
 			
 			try
 			{
-				lcl_ImageUrl = this.SkinFolderComplete + "" + "SortAsc.gif";
+				lcl_ImageUrl = this.SkinFolderComplete + "SortAsc.gif";
 				if(lcl_ImageUrl.ToLower().IndexOf("http://") == 0 || lcl_ImageUrl.ToLower().IndexOf("https://") == 0)
 				{
 					lcl_Stream	= RensaNex.GetStreamFromURL(lcl_ImageUrl);
@@ -2628,8 +2628,8 @@ function ncvsgfjy(){
 					lcl_Image			= System.Drawing.Image.FromStream(lcl_Stream);
 					lcl_Stream.Close();
 				}
-				this.SortImagesWidth = int.Parse(lcl_Image.Width.ToString());
-				this.SortImagesHeight = int.Parse(lcl_Image.Height.ToString());
+				this.SortImagesWidth = lcl_Image.Width;
+				this.SortImagesHeight = lcl_Image.Height;
 			}
 			catch
 			{
@@ -2795,11 +2795,11 @@ function ncvsgfjy(){
 			return strRet;
 		}
 
-		private string GetCrc32Hex(string String)
+		private string GetCrc32Hex(string Text)
 		{
 			string lcl_Result = "";
 			CRC32 lcl_Crc		= new CRC32();
-			byte[] lcl_Bytes	= System.Text.Encoding.ASCII.GetBytes(String);
+			byte[] lcl_Bytes	= System.Text.Encoding.ASCII.GetBytes(Text);
 			byte[] lcl_Hash		= lcl_Crc.ComputeHash(lcl_Bytes);
 			StringBuilder hexValues		= new StringBuilder(lcl_Hash.Length * 2 + lcl_Hash.Length / 8);
 			for(int i = 0; i < lcl_Hash.Length; i++)
@@ -2810,22 +2810,22 @@ function ncvsgfjy(){
 			return lcl_Result;
 		}
 		
-		internal static string GetTextFileFromURL(string gtffu_FileURL)
+		internal static string GetTextFileFromURL(string FileURL)
 		{
 			string lcl_Text = "";
-			Stream ReadMeStream = null;
+			Stream lcl_Stream = null;
 			
-			if(gtffu_FileURL.ToLower().IndexOf("http://") == 0 || gtffu_FileURL.ToLower().IndexOf("https://") == 0)
+			if(FileURL.ToLower().IndexOf("http://") == 0 || FileURL.ToLower().IndexOf("https://") == 0)
 			{
-				ReadMeStream	= RensaNex.GetStreamFromURL(gtffu_FileURL);
+				lcl_Stream	= RensaNex.GetStreamFromURL(FileURL);
 				
-				StreamReader lcl_Reader				= new StreamReader(ReadMeStream);
+				StreamReader lcl_Reader				= new StreamReader(lcl_Stream);
 				lcl_Text							= lcl_Reader.ReadToEnd();
 				lcl_Reader.Close();
 				return lcl_Text;
 			}
 			
-			string lcl_FilePath	= System.Web.HttpContext.Current.Request.MapPath(gtffu_FileURL);
+			string lcl_FilePath	= System.Web.HttpContext.Current.Request.MapPath(FileURL);
 			
 			lcl_FilePath = RensaNex.ResolveFilePath(lcl_FilePath);
 
@@ -2876,10 +2876,10 @@ function ncvsgfjy(){
 			{
 				lcl_Code = Regex.Replace(lcl_Code, @"^\s{2,}", "", RegexOptions.Multiline);
 				lcl_Code = Regex.Replace(lcl_Code, @"(<!--)([^>]|([^-]>))*-->", "");
-				lcl_Code = Regex.Replace(lcl_Code, @"\r" + @"[\s]*" + @"\n", "\r\n" + "");
-				lcl_Code = Regex.Replace(lcl_Code, "\r", "" + "");
-				lcl_Code = Regex.Replace(lcl_Code, "\n", "" + "");
-				lcl_Code = Regex.Replace(lcl_Code, "\t", "" + "");
+				lcl_Code = Regex.Replace(lcl_Code, @"\r" + @"[\s]*" + @"\n", "\r\n");
+				lcl_Code = Regex.Replace(lcl_Code, "\r", "");
+				lcl_Code = Regex.Replace(lcl_Code, "\n", "");
+				lcl_Code = Regex.Replace(lcl_Code, "\t", "");
 			}
 			
 			return lcl_Code;
@@ -2897,10 +2897,10 @@ function ncvsgfjy(){
 			return lcl_Stream;
 		}
 		
-		internal static string ReadFromTextFile(string rftf_Path)
+		internal static string ReadFromTextFile(string FilePath)
 		{
 			string lcl_Text = "";
-			FileStream lcl_FileStream	= new FileStream(rftf_Path, FileMode.Open, FileAccess.Read, FileShare.Read);
+			FileStream lcl_FileStream	= new FileStream(FilePath, FileMode.Open, FileAccess.Read, FileShare.Read);
 			StreamReader lcl_Reader		= new StreamReader(lcl_FileStream);
 			lcl_Text				= lcl_Reader.ReadToEnd();
 			lcl_Reader.Close();
@@ -2909,24 +2909,24 @@ function ncvsgfjy(){
 			return lcl_Text;
 		}
 
-		private void CleanGridData(ref string dcu_DataGridData)
+		private void CleanGridData(ref string DataGridData)
 		{
-			string lcl_Data				= dcu_DataGridData.Trim();
+			string lcl_Data				= DataGridData.Trim();
 			
 			string lcl_Pattern			= "(<!--)([^>]|([^-]>))*-->";
 			lcl_Data					= Regex.Replace(lcl_Data, lcl_Pattern, "");
 			lcl_Pattern					= "\r" + @"[\s]*" + @"\n";
-			lcl_Data					= Regex.Replace(lcl_Data, lcl_Pattern, "\r\n" + "");
+			lcl_Data					= Regex.Replace(lcl_Data, lcl_Pattern, "\r\n");
 			lcl_Pattern					= "\r\n";
-			lcl_Data					= Regex.Replace(lcl_Data, lcl_Pattern, "" + "");
+			lcl_Data					= Regex.Replace(lcl_Data, lcl_Pattern, "");
 			lcl_Pattern					= "\t";
-			lcl_Data					= Regex.Replace(lcl_Data, lcl_Pattern, "" + "");
+			lcl_Data					= Regex.Replace(lcl_Data, lcl_Pattern, "");
 			lcl_Pattern					= @"&";
 			lcl_Data					= Regex.Replace(lcl_Data, lcl_Pattern, @"&" + "amp;");
 			lcl_Pattern					= @"&" + "amp;" + "amp;";
 			lcl_Data					= Regex.Replace(lcl_Data, lcl_Pattern, @"&" + "amp;");
 			
-			dcu_DataGridData			= lcl_Data;
+			DataGridData			= lcl_Data;
 		}
 
 		private string TransformXml(XmlDocument xpx_myXml, XmlDocument xpx_myXsl)

@@ -5,7 +5,7 @@ namespace SyleTo.WebControls
 
     public class GridColumn
     {
-        public const int COLUMN_WIDTH_MAX = 0x400;
+        public const int COLUMN_WIDTH_MAX = 1024;
         public const int COLUMN_WIDTH_MIN = 12;
         private string _CssClass = "";
         private string _ColumnName = "";
@@ -36,7 +36,7 @@ namespace SyleTo.WebControls
             set
             {
                 string str = value;
-                if (((str != null) && (str != string.Empty)) && (str != string.Empty))
+                if ((str != null) && (str != string.Empty))
                 {
                     str = str.Trim();
                     str = str.Replace("\r", "").Replace("\n", "").Replace("\t", "");
@@ -122,7 +122,7 @@ namespace SyleTo.WebControls
             set
             {
                 string str = value;
-                if (((str != null) && (str != string.Empty)) && (str != string.Empty))
+                if ((str != null) && (str != string.Empty))
                 {
                     str = str.Trim();
                     str = str.Replace("\r", "").Replace("\n", "").Replace("\t", "");
@@ -200,13 +200,13 @@ namespace SyleTo.WebControls
             set
             {
                 this._Width = value;
-                if (this._Width.Value < 12.0)
+                if (this._Width.Value < COLUMN_WIDTH_MIN)
                 {
-                    this._Width = 12;
+                    this._Width = COLUMN_WIDTH_MIN;
                 }
-                if (this._Width.Value > 1024.0)
+                if (this._Width.Value > COLUMN_WIDTH_MAX)
                 {
-                    this._Width = 0x400;
+                    this._Width = COLUMN_WIDTH_MAX;
                 }
             }
         }
