@@ -188,17 +188,17 @@ namespace SyleTo.DataGrid.Installation.Common
 								o.Type+".gif\""+" width=16 height=16"+" style=\"float:left;\">";
 							string filePath = o.FilePath;
 							//see if file exists
-							bool fExit = true;
+							bool fExists = true;
 							if(o.Type==CodeSampleLink.TypeValues.IMG)
 							{
-								fExit = System.IO.Directory.Exists(Server.MapPath(
+								fExists = System.IO.Directory.Exists(Server.MapPath(
 									filePath.Substring(0,filePath.LastIndexOf("/"))));
 							}
 							else
 							{
-								fExit = System.IO.File.Exists(Server.MapPath(filePath));
+								fExists = System.IO.File.Exists(Server.MapPath(filePath));
 							}
-							if(fExit==true)
+							if(fExists==true)
 							{
 								if(o.Type==CodeSampleLink.TypeValues.MDB)
 								{
@@ -242,7 +242,7 @@ namespace SyleTo.DataGrid.Installation.Common
 				{
 					try
 					{
-						SyleTo.DataGrid.Installation.Error.RaiseError(new Exception(),SyleTo.DataGrid.Installation.Error.GetParentMethod(),"Error detected! Description: "+ex.Message,(object)this);
+						SyleTo.DataGrid.Installation.Error.RaiseError(new Exception(),SyleTo.DataGrid.Installation.Error.GetParentMethod(),"Error detected! Description: "+ex.Message,this);
 					}
 					catch(Exception exc)
 					{

@@ -73,7 +73,7 @@ namespace SyleTo.DataGrid.Installation.Ex
 					UCPL_PrintVersionLinkControl.PrintVersionLinkParameter = Server.UrlEncode(ApplicationPath + "/" + this.PrintVersionLinkParameter);
 					UCPL_PrintVersionLinkControl.PrintASPXPath = this.HTMLPath + "/Ex/Print.aspx";
 
-					this.PH_Print_Version_Link.Controls.Add((System.Web.UI.Control)UCPL_PrintVersionLinkControl);
+					this.PH_Print_Version_Link.Controls.Add(UCPL_PrintVersionLinkControl);
 				}
 				//- - - - - - - - - -
 				//DataGrid
@@ -155,7 +155,7 @@ namespace SyleTo.DataGrid.Installation.Ex
 					"Nwind.mdb" ,
 					this.ApplicationPath + "/Ex/DataBases/Nwind.mdb" ,
 					CodeSampleLink.TypeValues.MDB);
-				this.PH_ExampleCodes.Controls.Add((System.Web.UI.Control)UCPL_CodeSampleControl);
+				this.PH_ExampleCodes.Controls.Add(UCPL_CodeSampleControl);
 				#endregion
 			}
 			catch (Exception e1)

@@ -86,7 +86,7 @@ namespace SyleTo.DataGrid.Installation.Ex
 					try
 					{
 						SyleTo.DataGrid.Installation.Error.RaiseError(new Exception(),
-							SyleTo.DataGrid.Installation.Error.GetParentMethod(),"Error detected! Description: "+ex.Message,(object)this);
+							SyleTo.DataGrid.Installation.Error.GetParentMethod(),"Error detected! Description: "+ex.Message,this);
 					}
 					catch(Exception exc)
 					{

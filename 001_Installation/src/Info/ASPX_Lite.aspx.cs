@@ -39,7 +39,7 @@ namespace SyleTo.DataGrid.Installation.Info
 				UC_MainControl.Refl_SetProperty(UC, "PrintVersionLinkParameter", UC_PATH);
 				UC_MainControl.PH_MainData.Controls.Add(UC);
 
-				PH_Main.Controls.Add((System.Web.UI.Control)UC_MainControl);
+				PH_Main.Controls.Add(UC_MainControl);
 				
 			}
 			catch (Exception e1)

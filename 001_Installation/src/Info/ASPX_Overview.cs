@@ -34,7 +34,7 @@ namespace SyleTo.DataGrid.Installation.Info
 
 				// add dataload control to master
 				System.Web.UI.Control o1;
-				o1 = (System.Web.UI.Control) this.LoadControl(Main.ApplicationPath + "/" + this.UC_PATH);
+				o1 = this.LoadControl(Main.ApplicationPath + "/" + this.UC_PATH);
 				o1.ID = "UC";
 				o.Refl_SetProperty(o1, "PrintVersionLinkParameter",this.UC_PATH);				
 				o.PH_MainData.Controls.Add(o1);

@@ -22,7 +22,7 @@ namespace SyleTo.DataGrid.Installation.Ref
 				//Main UserControl
 
 				//Main Data UserControl
-				System.Web.UI.Control UC_MainData = (System.Web.UI.Control)this.LoadControl(Main.ApplicationPath + "/" + this.UC_PATH);
+				System.Web.UI.Control UC_MainData = this.LoadControl(Main.ApplicationPath + "/" + this.UC_PATH);
 				UC_MainData.ID = "UC";
 				UC_Main.Refl_SetProperty(UC_MainData, "PrintVersionLinkParameter", this.UC_PATH);
 				//Main Data UserControl

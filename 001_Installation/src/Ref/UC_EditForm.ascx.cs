@@ -65,7 +65,7 @@ namespace SyleTo.DataGrid.Installation.Ref
 					UCPL_PrintVersionLinkControl.ID = "PL";
 					UCPL_PrintVersionLinkControl.PrintVersionLinkParameter = Server.UrlEncode(ApplicationPath + "/" + this.PrintVersionLinkParameter);
 
-					this.PH_Print_Version_Link.Controls.Add((System.Web.UI.Control)UCPL_PrintVersionLinkControl);
+					this.PH_Print_Version_Link.Controls.Add(UCPL_PrintVersionLinkControl);
 				}
 				//- - - - - - - - - -
 				//AdSense
@@ -75,7 +75,7 @@ namespace SyleTo.DataGrid.Installation.Ref
 					UC_AdSense UCPL_AdSenseControl;
 					UCPL_AdSenseControl = (UC_AdSense) this.LoadControl( this.ApplicationPath + "/Common/UC_AdSense.ascx");
 					UCPL_AdSenseControl.ID = "AS";
-					this.PH_AdSense.Controls.Add((System.Web.UI.Control)UCPL_AdSenseControl);
+					this.PH_AdSense.Controls.Add(UCPL_AdSenseControl);
 				}
 			}
 			catch (Exception e1)
